@@ -273,11 +273,7 @@ public class MiniGameManager : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		StopMeasureTime ();
-		// Banks money without zeroing it; static, it is still there next run unless IncreaseMoney
-		// cleared it.
-		VariablesManager.money += money;
-		PlayerPrefs.SetInt ("Kinta", VariablesManager.money);
-		PlayerPrefs.Save ();
+		IncreaseMoney ();
 		//stopuj muzku
 		if (GlobalVariables.chosenMiniGameMusic == 1) {
 			SoundManager.Instance.Stop_GameplayMusicMiniGames1 ();

@@ -51,6 +51,16 @@ public class NotifficationsManager : MonoBehaviour
 		CancelNotiffications ();
 	}
 
+	// Reminders are set when the app goes to the background and cancelled when it comes back.
+	void OnApplicationPause (bool paused)
+	{
+		if (paused) {
+			SetNottifications (GlobalVariables.petIsSleeping);
+		} else {
+			CancelNotiffications ();
+		}
+	}
+
 	/// <summary>
 	/// Call after changing petName; texts12h is built from the name at that moment, and the 3-day
 	/// and wake lists never use it.

@@ -199,6 +199,10 @@ public class PenguinHeroScript : MonoBehaviour
 				float penguinEndX = (isStickShorter) ? penguinDistance : (lastWallX - 1);
 				penguinEndPos = new Vector3(penguinEndX, penguin.transform.position.y, penguin.transform.position.z);
 			}
+			else
+			{
+				GameOver();
+			}
 		}
 	}
 	
@@ -228,6 +232,10 @@ public class PenguinHeroScript : MonoBehaviour
 		lastWallX = wallSpawnX + lastWall.transform.GetComponent<Renderer>().bounds.size.x;
 		lastWallSize = lastWall.transform.GetComponent<Renderer>().bounds.size.x;
 		wallCounter++;
+
+		// Every few walls a diamond lies in the gap between the previous wall and the new one.
+		if (wallCounter == nextDiamond)
+			CreateDiamond(previousWallX, lastWallX - lastWallSize, "Diamond");
 	}
 
 	public void CreateDiamond(float startingX, float endingX, string objectName)
@@ -352,6 +360,26 @@ public class PenguinHeroScript : MonoBehaviour
 
 	public void GameOver()
 	{
+		MiniGameManager.Instance.doubleCoinsVideoCheck = 1;
+		ZenvirixCMS.Instance.IsVideoRewardAvailable(6);
+
+		MiniGameManager.Instance.IncreaseMoney();
+
+		if (GlobalVariables.chosenMiniGameMusic == 1)
+			SoundManager.Instance.Stop_GameplayMusicMiniGames1();
+		else
+			SoundManager.Instance.Stop_GameplayMusicMiniGames2();
+
+		SoundManagerMiniGames.Instance.Play_GameOver();
+		MiniGameManager.Instance.FinalScore();
+
+		if (!GlobalVariables.removeAdsBought)
+			MiniGameManager.Instance.ShowAd();
+
+		MenuManager menuManager = GameObject.Find("Canvas").GetComponent<MenuManager>();
+		menuManager.ShowPopUpMenu(menuManager.disabledObjects[2]);
+		MiniGameManager.Instance.StopMeasureTime();
+		ButtonsScript.Instance.canPlay = false;
 	}
 
 	private void StartGame()

@@ -54,6 +54,7 @@ public class PlayerScript : MonoBehaviour {
                 }
 
                 gameScript.PauseGame(2);
+                gameScript.fallen = true;
             }
 
         } else if (other.tag == "Collectable") {

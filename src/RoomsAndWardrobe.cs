@@ -4,6 +4,128 @@ using UnityEngine.UI;
 
 public partial class RoomsAndWardrobe : MonoBehaviour {
 
+	public static RoomsAndWardrobe Instance;
+
+	// Level-up popup slots, and the icons they copy their sprites from
+	public Transform icon1, icon2, icon3;
+	public Text name1, name2, name3;
+	public Transform references;
+
+	// Filled by RoomsAndWardrobeInit
+	[HideInInspector]
+	public List<RoomsAndWardrobeInit.RoomItem> livingRoomChairs, livingRoomCarpets, livingRoomWallAccessories, livingRoomTV, livingRoomWallPatterns,
+		kitchenFoodTrays, kitchenFridges, kitchenTableCloth, kitchenWallPatterns, fitnessEquipment, fitnessWeights, fitnessWallPatterns,
+		bedroomLamps, bedroomShelves, bedroomBedSheets, bedroomWallPatterns;
+	[HideInInspector]
+	public List<RoomsAndWardrobeInit.WardrobeItem> skinItems, eyesItems, clothesItems, headItems, parrots;
+
+	public GameObject tempParrotObject;
+	public int tempIndex;
+	int openCategory;
+
+	// Shop of each category index (as OpenUnlockedItemWithDelay passes them)
+	static readonly int[] categoryShop = { 0, 0, 0, 0, 1, 1, 1, 1, 2, 2, 2, 3, 3, 3, 3, 4, 4, 4, 4, 0 };
+	static readonly string[] shopNames = { "LivingRoomShop", "KitchenShop", "FitnessShop", "BedroomShop", "WardrobeShop" };
+
+	void Awake () {
+		Instance = this;
+	}
+
+	void Start () {
+		SetNumberOfUnseenItems_LR ();
+		SetNumberOfUnseenItems_KI ();
+		SetNumberOfUnseenItems_FI ();
+		SetNumberOfUnseenItems_BE ();
+		SetNumberOfUnseenItems_WA ();
+		SetNumberOfUnseenItems_PA ();
+	}
+
+	IReadOnlyList<RoomsAndWardrobeInit.WardrobeItem> CategoryItems (int index) {
+		IReadOnlyList<RoomsAndWardrobeInit.WardrobeItem>[] categories = { livingRoomChairs, livingRoomCarpets, livingRoomWallAccessories, livingRoomWallPatterns,
+			kitchenFoodTrays, kitchenFridges, kitchenTableCloth, kitchenWallPatterns, fitnessEquipment, fitnessWeights, fitnessWallPatterns,
+			bedroomLamps, bedroomShelves, bedroomBedSheets, bedroomWallPatterns, skinItems, eyesItems, clothesItems, headItems, livingRoomTV };
+		return categories[index];
+	}
+
+	public void OpenItemCategory (int index) {
+		openCategory = index;
+		tempIndex = -1;
+		NextInCategory (1);
+	}
+
+	/// <summary>
+	/// Shows the item step places on in the open category (wrapping round) and marks it seen once it is
+	/// reachable at the current level; then refreshes that shop's badges.
+	/// </summary>
+	public void NextInCategory (int step) {
+		IReadOnlyList<RoomsAndWardrobeInit.WardrobeItem> items = CategoryItems (openCategory);
+		tempIndex = (tempIndex + step + items.Count) % items.Count;
+		int shop = categoryShop[openCategory];
+		transform.Find (shopNames[shop] + "/Items").gameObject.SetActive (true);
+		transform.Find (shopNames[shop] + "/Items/ItemName").GetComponent<Text> ().text = items[tempIndex].name;
+		if (items[tempIndex].requiredLevel <= VariablesManager.level)
+			items[tempIndex].seen = 1;
+
+		new System.Action[] { SetNumberOfUnseenItems_LR, SetNumberOfUnseenItems_KI, SetNumberOfUnseenItems_FI, SetNumberOfUnseenItems_BE, SetNumberOfUnseenItems_WA }[shop] ();
+		PlayerPrefs.Save ();
+	}
+
+	public void OpenParrotsShop () {
+		tempIndex = -1;
+		NextInCategory_Parrots (1);
+	}
+
+	public void NextInCategory_Parrots (int step) {
+		tempIndex = (tempIndex + step + parrots.Count) % parrots.Count;
+		EnableDisableAppropriateParrot ();
+		tempParrotObject = transform.Find ("ParrotShop/Parrots").GetChild (tempIndex).gameObject;
+		tempParrotObject.SetActive (true);
+		transform.Find ("ParrotShop/ParrotName").GetComponent<Text> ().text = parrots[tempIndex].name;
+		if (parrots[tempIndex].requiredLevel <= VariablesManager.level)
+			parrots[tempIndex].seen = 1;
+
+		SetNumberOfUnseenItems_PA ();
+		PlayerPrefs.Save ();
+	}
+
+	public void CloseLockedItemPopup () {
+		SoundManager.Instance.Play_ButtonClick4 ();
+		transform.Find ("PopUps/PopUpLockedItem").GetComponent<Animator> ().Play ("PopupDeparting");
+	}
+
+	public void TurnOffLockedItemPopup () {
+		transform.Find ("PopUps/PopUpLockedItem").gameObject.SetActive (false);
+	}
+
+	/// <summary>
+	/// The living room's five lists, as the other shops' counters: a badge per list, their total on the
+	/// category button, and each list's seen string saved ("1" in place of the first item's flag).
+	/// </summary>
+	public void SetNumberOfUnseenItems_LR () {
+		List<RoomsAndWardrobeInit.RoomItem>[] lists = { livingRoomChairs, livingRoomCarpets, livingRoomWallAccessories, livingRoomTV, livingRoomWallPatterns };
+		string[] badges = { "NewItemsChair", "NewItemsCarpet", "NewItemsWallAccessory", "NewItemsTV", "NewItemsWall" };
+		string[] keys = { "LRCH_Seen", "LRCA_Seen", "LRWA_Seen", "LRTV_Seen", "LRWP_Seen" };
+		int numberOfUnseenItems = 0;
+
+		for (int l = 0; l < lists.Length; l++) {
+			int numberOfUnseenItems2 = 0;
+			string seenArray = "1";
+			for (int i = 0; i < lists[l].Count; i++) {
+				if (lists[l][i].seen == 0 && lists[l][i].requiredLevel <= VariablesManager.level)
+					numberOfUnseenItems2++;
+				if (i > 0)
+					seenArray = seenArray + "#" + lists[l][i].seen;
+			}
+			transform.Find ("LivingRoomShop/" + badges[l] + "/NewItemsText").GetComponent<Text> ().text = numberOfUnseenItems2.ToString ();
+			transform.Find ("LivingRoomShop/" + badges[l]).gameObject.SetActive (numberOfUnseenItems2 != 0);
+			numberOfUnseenItems = numberOfUnseenItems + numberOfUnseenItems2;
+			PlayerPrefs.SetString (keys[l], seenArray);
+		}
+
+		transform.Find ("ShopCategories/AnimationHolder/ButtonLivingRoom/RedCircle/NewItemsText").GetComponent<Text> ().text = numberOfUnseenItems.ToString ();
+		transform.Find ("ShopCategories/AnimationHolder/ButtonLivingRoom/RedCircle").gameObject.SetActive (numberOfUnseenItems != 0);
+	}
+
 	public void SetNumberOfUnseenItems_KI () {
 		
 		int numberOfUnseenItems = 0, numberOfUnseenItems2=0;

@@ -22,7 +22,7 @@ public class ScrollingScript : MonoBehaviour {
         }
         //Sort parts by position, so that their order is natural (needed for repositioning)
         backgroundPart = backgroundPart.OrderBy(
-            t => t.position.y
+            t => isHorizontal ? t.position.x : t.position.y
             ).ToList();
     }
    

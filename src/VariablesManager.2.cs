@@ -243,6 +243,7 @@ public partial class VariablesManager : MonoBehaviour
 				holder.Find ("AnimationHolder/Items/Item2").gameObject.SetActive (false);
 				holder.Find ("AnimationHolder/Items/Item3").gameObject.SetActive (false);
 			} else if (unlockedItemsSoFar < 3) {
+				holder.Find ("AnimationHolder/Items/Item2").gameObject.SetActive (true);
 				holder.Find ("AnimationHolder/Items/Item3").gameObject.SetActive (false);
 			} else if (unlockedItemsSoFar > 2) {
 				holder.Find ("AnimationHolder/Items/Item2").gameObject.SetActive (true);
@@ -522,7 +523,7 @@ public partial class VariablesManager : MonoBehaviour
 			break;
 		case "Specials":
 			OpenFoodShop ();
-			FoodManager.Instance.OpenDrinks ();
+			FoodManager.Instance.OpenSpecials ();
 			break;
 		}
 
@@ -590,6 +591,7 @@ public partial class VariablesManager : MonoBehaviour
 	{
 		// Type 1 opens the settings. Any other value closes them with the departing animation.
 		if (type == 1) {
+			previousLocationForEscapeButton = currentLocationForEscapeButton;
 			currentLocationForEscapeButton = location.Settings;
 			transform.Find ("Settings").gameObject.SetActive (true);
 			transformCamera.Find ("GestureBlocker").gameObject.SetActive (true);

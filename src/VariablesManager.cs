@@ -3,6 +3,106 @@ using System.Collections;
 using UnityEngine.UI;
 
 public partial class VariablesManager : MonoBehaviour {
+	public static VariablesManager Instance;
+
+	public static int money, level = 1, unlockedItemsSoFar, unlockedItemID1, unlockedItemID2, unlockedItemID3;
+	public static string categoryID1, categoryID2, categoryID3;
+	public static int totalActiveSecondsInMiniGames;
+
+	public enum location {
+		Default, ShopCategories, Settings, RecordingRoom, GameRoom, GetCoins, FoodCategories, BuyFood, MakeYourOwnFood, GrowFood,
+		LivingRoomShop, KitchenShop, FitnessShop, BedroomShop, Wardrobe, ParrotsShop, OfferWall, InsufficientEnergyPopup,
+		LevelUpPopup, GesturesTutorial, MakeFoodTutorial, LockedItemPopup, Interstitial, Rate, GameRoomFromGetCoins
+	}
+	public location currentLocationForEscapeButton, previousLocationForEscapeButton;
+
+	//Pet's needs, 0-100
+	public int happiness = 100, hunger = 100, fitness = 100, sleepiness = 100;
+	public int limitForHappiness = 30, limitForHunger = 30, limitForFitness = 30, limitForSleepiness = 30;
+	public float happinessDropRate = 2f, hungerDropRate = 2f, fitnessDropRate = 2f, sleepinessDropRate = 2f;
+	public bool stopHappinessDrop, stopHungerDrop, stopFitnessDrop, stopSleepinessDrop;
+	public Image fillHappiness, fillHunger, fillFitness, fillSleepiness;
+	public Text percentHappiness, percentHunger, percentFitness, percentSleepiness;
+
+	public int lightON = 1, tutorialFinished, treasureRewardCheck, gesturesTutorialIndex = 1, lastActiveRoomID;
+	public bool wardrobeEntered, recordingRoomOpened, parrotNoSounds, messageShown, unlockedItemOpened, atLeastOneParrotBought;
+	public int currentExp, expNeeded = 100;
+	public Image expFill;
+	public Text expText;
+	public float checkConditionDelayTime = 5f;
+	public string petName = "Beagle";
+	public TouchScreenKeyboard keyboard;
+
+	//Scene references
+	public Transform pet, transformCamera, livingRoom, gestureScreen;
+	public RectTransform selector;
+	public GameObject sleepParticle, activeParrot, parrotStand;
+	public Image btn_RecRoom;
+
+	//Positions per room
+	public Vector3 cameraPositionLivingRoom, cameraPositionKitchen, cameraPositionFitness, cameraPositionBedroom, cameraPositionRecordingRoom;
+	public Vector3 petPositionLivingRoom, petPositionKitchen, petPositionFitness, petPositionBedroom, petPositionRecordingRoom;
+	public Vector3 neckPositionLivingRoom, neckPositionKitchen, neckPositionFitness, neckPositionBedroom, neckPositionWardrobe;
+	public Vector3 parrotPositionLivingRoom, parrotPositionKitchen, parrotPositionFitness, parrotPositionBedroom;
+	public Vector3 parrotStandPositionLivingRoom, parrotStandPositionFitness;
+
+	static string[] tutorialPopups = {"PopUpTutorialLivingRoom", "PopUpTutorialKitchen", "PopUpTutorialFitness"};
+	int tutorialRoomID;
+
+	void Awake ()
+	{
+		Instance = this;
+		if (PlayerPrefs.HasKey ("Kinta")) {
+			money = PlayerPrefs.GetInt ("Kinta");
+		}
+		// "AllForLevel" is "level_currentExp_expNeeded", as IncreaseExp saves it; a new player is level 1 with 0 of 100.
+		string[] levelParameters = PlayerPrefs.GetString ("AllForLevel", "1_0_100").Split ('_');
+		level = int.Parse (levelParameters [0]);
+		currentExp = int.Parse (levelParameters [1]);
+		expNeeded = int.Parse (levelParameters [2]);
+		SoundManager.soundOn = PlayerPrefs.GetInt ("SoundOn", SoundManager.soundOn);
+		SoundManager.musicOn = PlayerPrefs.GetInt ("MusicOn", SoundManager.musicOn);
+		petName = PlayerPrefs.GetString ("PetName", petName);
+		tutorialFinished = PlayerPrefs.GetInt ("TutorialFinished", 0);
+	}
+
+	void Start ()
+	{
+		transform.Find ("Interface/Money/Text").GetComponent<Text> ().text = money.ToString ();
+		expText.text = level.ToString ();
+		expFill.fillAmount = (float)currentExp / (float)expNeeded;
+		ShowNeed (fillHappiness, percentHappiness, happiness);
+		ShowNeed (fillHunger, percentHunger, hunger);
+		ShowNeed (fillFitness, percentFitness, fitness);
+		ShowNeed (fillSleepiness, percentSleepiness, sleepiness);
+		transform.Find ("Settings/AnimationHolder/PopupBg/FieldSoundONOFF/Check").GetComponent<Image> ().enabled = SoundManager.soundOn == 1;
+		transform.Find ("Settings/AnimationHolder/PopupBg/FieldMusicInGames/Check").GetComponent<Image> ().enabled = SoundManager.musicOn == 1;
+		transform.Find ("Settings/AnimationHolder/PopupBg/FieldPetName/Text").GetComponent<Text> ().text = petName;
+
+		// Started by name, so StopCoroutine ("DecreaseHunger") and the sleepiness refill can stop them.
+		StartCoroutine ("DecreaseHappiness");
+		StartCoroutine ("DecreaseHunger");
+		StartCoroutine ("DecreaseFitness");
+		StartCoroutine ("DecreaseSleepiness");
+
+		EnterLivingRoom ();
+		CheckConditions ();
+	}
+
+	private void ShowNeed (Image fill, Text percent, int value)
+	{
+		fill.fillAmount = 0.01f * value;
+		percent.text = value.ToString () + "%";
+	}
+
+	public void UpdateMoney (int amount)
+	{
+		money += amount;
+		PlayerPrefs.SetInt ("Kinta", money);
+		PlayerPrefs.Save ();
+		transform.Find ("Interface/Money/Text").GetComponent<Text> ().text = money.ToString ();
+	}
+
 	//Handling button functionality
 	private IEnumerator PlayMiniGamesClickedWithDelay()
 	{
@@ -517,6 +617,9 @@ public partial class VariablesManager : MonoBehaviour {
 		// light on and wakes the pet.
 		if (lightON == 0) {
 			Gestures.Instance.animator.Play ("Idle");
+			lightON = 1;
+			GlobalVariables.petIsSleeping = false;
+			StopFillSleepiness ();
 
 			this.transform.Find ("Interface/Button4-1_LightOnOff/ButtonLightOn").GetComponent<Image> ().enabled = true;
 			this.transform.Find ("Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image> ().enabled = false;
@@ -770,5 +873,234 @@ public partial class VariablesManager : MonoBehaviour {
 				OpenFitnessTutorial ();
 			}
 		}
+	}
+
+	public void EnterBedroom() {
+		if (lastActiveRoomID != 4 && tutorialFinished >= 1) {
+			if (lastActiveRoomID == 2 || lastActiveRoomID == 0) {
+				FoodManager.Instance.arrowLeft.SetActive(false);
+				FoodManager.Instance.arrowRight.SetActive(false);
+			}
+			if (lastActiveRoomID == 3 || lastActiveRoomID == 0) {
+				CheckThreadmillAndWeightStatus ();
+			}
+			this.transform.Find ("Interface/SpecificBtnsBg").gameObject.SetActive (false);
+			this.transform.Find ("Interface/Button4-1_LightOnOff").gameObject.SetActive (true);
+			this.transform.Find ("Interface/Button4-2_DrinkPotion").gameObject.SetActive (true);
+
+			if (messageShown) {
+				pet.Find ("MessageHolder/AnimationHolder").GetComponent<Animator> ().Play ("CloudMessageDefault");
+			}
+			//pet transitions
+			Gestures.Instance.animator.Play ("Idle", 0, 0);
+			Gestures.Instance.gesturesEnabled = true;
+			Camera.main.transform.position = cameraPositionBedroom;
+			pet.localScale = Vector3.one;
+			pet.position = petPositionBedroom;
+			StartCoroutine (GetNeckPosWithDelay(4));
+			lastActiveRoomID = 4;
+			selector.anchoredPosition = new Vector2 (305f, -571f);
+			if (atLeastOneParrotBought) {
+				activeParrot.transform.position = parrotPositionBedroom;
+			}
+		}
+	}
+
+	//Bedroom light button: light off puts the pet to sleep, light on wakes it
+	public void LightOnOff ()
+	{
+		if (lightON == 1) {
+			lightON = 0;
+			GlobalVariables.petIsSleeping = true;
+			Gestures.Instance.gesturesEnabled = false;
+			Gestures.Instance.animator.Play ("Sleeping");
+
+			this.transform.Find ("Interface/Button4-1_LightOnOff/ButtonLightOn").GetComponent<Image> ().enabled = false;
+			this.transform.Find ("Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image> ().enabled = true;
+			Camera.main.transform.Find ("Dark").GetComponent<Renderer> ().enabled = true;
+			EnableDisableSleepParticle (true);
+			ParrotSleepingOnStart ();
+			ToggleSleepingPetNativeAd (true);
+			StartCoroutine ("FillSleepiness");
+		} else {
+			CheckAndTurnOnLight ();
+			ToggleSleepingPetNativeAd (false);
+			Gestures.Instance.gesturesEnabled = true;
+		}
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	// While the pet sleeps, sleepiness refills one point a second instead of dropping.
+	private IEnumerator FillSleepiness ()
+	{
+		StopCoroutine ("DecreaseSleepiness");
+		while (sleepiness < 100) {
+			yield return new WaitForSeconds (1f);
+			sleepiness += 1;
+			ShowNeed (fillSleepiness, percentSleepiness, sleepiness);
+		}
+	}
+
+	public void StopFillSleepiness ()
+	{
+		StopCoroutine ("FillSleepiness");
+		StopCoroutine ("DecreaseSleepiness");
+		StartCoroutine ("DecreaseSleepiness");
+	}
+
+	public void ToggleSleepingPetNativeAd (bool show)
+	{
+		if (GlobalVariables.nativeAdsAllowed && !GlobalVariables.removeAdsBought) {
+			if (show && GlobalVariables.petIsSleeping) {
+				transform.Find ("SleepingPetNativeAds").gameObject.SetActive (true);
+				transform.Find ("SleepingPetNativeAds/NativeAdsHolder").GetComponent<FacebookNativeAd> ().LoadAd ();
+			} else if (!show && transform.Find ("SleepingPetNativeAds").gameObject.activeSelf) {
+				transform.Find ("SleepingPetNativeAds/NativeAdsHolder").GetComponent<FacebookNativeAd> ().CancelLoading ();
+				transform.Find ("SleepingPetNativeAds").gameObject.SetActive (false);
+			}
+		}
+	}
+
+	//The treadmill and the weights stop when the pet leaves the fitness room
+	public void CheckThreadmillAndWeightStatus ()
+	{
+		foreach (string equipment in new string[] {"Rooms/Fitness/Threadmill", "Rooms/Fitness/Weights"}) {
+			Animator animator = GameObject.Find (equipment).GetComponent<Animator> ();
+			if (!animator.GetCurrentAnimatorStateInfo (0).IsName ("Idle")) {
+				animator.Play ("Idle");
+			}
+		}
+	}
+
+	IEnumerator WaitForKeyboard ()
+	{
+		while (!keyboard.done) {
+			yield return null;
+		}
+		// An empty name keeps the old one.
+		if (keyboard.text != "") {
+			petName = keyboard.text;
+			PlayerPrefs.SetString ("PetName", petName);
+			PlayerPrefs.Save ();
+			transform.Find ("Settings/AnimationHolder/PopupBg/FieldPetName/Text").GetComponent<Text> ().text = petName;
+			NotifficationsManager.petName = petName;
+			NotifficationsManager.RefreshMessages ();
+		}
+	}
+
+	//Tutorials: until one is closed, a room button opens its room's tutorial
+	public void OpenLivingRoomTutorial () { OpenTutorial (1); }
+	public void OpenKitchenTutorial () { OpenTutorial (2); }
+	public void OpenFitnessTutorial () { OpenTutorial (3); }
+
+	private void OpenTutorial (int roomID)
+	{
+		tutorialRoomID = roomID;
+		OpenPopup (transform.Find ("PopUps/" + tutorialPopups [roomID - 1]));
+	}
+
+	public void CloseTutorial ()
+	{
+		tutorialFinished = 1;
+		PlayerPrefs.SetInt ("TutorialFinished", tutorialFinished);
+		PlayerPrefs.Save ();
+		ClosePopup (tutorialPopups [tutorialRoomID - 1]);
+		switch (tutorialRoomID) {
+		case 1:
+			EnterLivingRoom ();
+			break;
+		case 2:
+			EnterKitchen ();
+			break;
+		case 3:
+			EnterFitness ();
+			break;
+		}
+	}
+
+	private void OpenPopup (Transform popup)
+	{
+		popup.gameObject.SetActive (true);
+		popup.GetComponent<Animator> ().Play ("PopupArriving");
+		SoundManager.Instance.Play_PopupOpen ();
+	}
+
+	public void ClosePopup (string popupName)
+	{
+		transform.Find ("PopUps/" + popupName).GetComponent<Animator> ().Play ("PopupDeparting");
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	public void CloseNoEnergyPopup ()
+	{
+		transform.Find ("GameRoom/InsufficientEnergy").GetComponent<Animator> ().Play ("PopupDeparting");
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	//Screens: each opens in place of the shop categories and sets where Escape goes; closing goes back to Default
+	private void OpenScreen (string screen, location screenLocation)
+	{
+		transform.Find ("ShopCategories").gameObject.SetActive (false);
+		transform.Find (screen).gameObject.SetActive (true);
+		currentLocationForEscapeButton = screenLocation;
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	private void CloseScreen (string screen)
+	{
+		transform.Find (screen).gameObject.SetActive (false);
+		currentLocationForEscapeButton = location.Default;
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	public void OpenShopCategories ()
+	{
+		GameObject categories = transform.Find ("ShopCategories").gameObject;
+		categories.SetActive (!categories.activeSelf);
+		currentLocationForEscapeButton = categories.activeSelf ? location.ShopCategories : location.Default;
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+
+	public void OpenLivingRoomShop () { OpenScreen ("LivingRoomShop", location.LivingRoomShop); }
+	public void CloseLivingRoomShop () { CloseScreen ("LivingRoomShop"); }
+	public void OpenKitchenShop () { OpenScreen ("KitchenShop", location.KitchenShop); }
+	public void CloseKitchenShop () { CloseScreen ("KitchenShop"); }
+	public void OpenFitnessShop () { OpenScreen ("FitnessShop", location.FitnessShop); }
+	public void CloseFitnessShop () { CloseScreen ("FitnessShop"); }
+	public void OpenBedroomShop () { OpenScreen ("BedroomShop", location.BedroomShop); }
+	public void CloseBedroomShop () { CloseScreen ("BedroomShop"); }
+	public void OpenParrotShop () { OpenScreen ("ParrotShop", location.ParrotsShop); }
+	public void CloseParrotShop () { CloseScreen ("ParrotShop"); }
+	public void ShowMiniGamesRoom () { OpenScreen ("GameRoom", location.GameRoom); }
+	public void CloseMiniGamesRoom () { CloseScreen ("GameRoom"); }
+
+	// No gestures in the wardrobe (wardrobeEntered); index 1 marks the wardrobe for the banner.
+	public void OpenWardrobe ()
+	{
+		wardrobeEntered = true;
+		Gestures.Instance.gesturesEnabled = false;
+		OpenScreen ("WardrobeShop", location.Wardrobe);
+		DefaultBanner.previousIndex = 1;
+	}
+
+	public void CloseWardrobeShop ()
+	{
+		wardrobeEntered = false;
+		Gestures.Instance.gesturesEnabled = true;
+		CloseScreen ("WardrobeShop");
+		DefaultBanner.previousIndex = -1;
+	}
+
+	public void OpenFoodShop ()
+	{
+		OpenScreen ("FoodShop", location.FoodCategories);
+		FoodManager.Instance.ShopLocation = 1;
+	}
+
+	//The mini-games room's game buttons: each passes its scene's name
+	public void PlayMiniGame (string sceneName)
+	{
+		SoundManager.Instance.Play_ButtonClick4 ();
+		Application.LoadLevel (sceneName);
 	}
 }

@@ -83,7 +83,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live ().ToList ())
 				if (Runs (mb) && !mb.started) {
 					mb.started = true;
-					if (Call (mb, "Start") is IEnumerator routine) Start (mb, routine, null);
+					if (Method (mb.GetType (), "Start", 0) != null && Call (mb, "Start") is IEnumerator routine) Start (mb, routine, null);
 				}
 			foreach (MonoBehaviour mb in Live ().ToList ())
 				if (Runs (mb) && mb.started) Send (mb, "FixedUpdate");

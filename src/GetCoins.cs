@@ -1,0 +1,12 @@
+using UnityEngine;
+
+// The get-coins screen (Canvas/GetCoins).
+public class GetCoins : MonoBehaviour {
+
+	public void CloseGetCoins ()
+	{
+		gameObject.SetActive (false);
+		VariablesManager.Instance.currentLocationForEscapeButton = VariablesManager.location.Default;
+		SoundManager.Instance.Play_ButtonClick4 ();
+	}
+}

@@ -16,11 +16,13 @@ public static class Program
 		while ((line = Console.ReadLine ()) != null) {
 			line = line.Trim ();
 			if (line.Length == 0 || line.StartsWith ("#")) continue;
+			string scene = Application.loadedLevelName;
 			try {
 				Run (host, line);
 			} catch (Exception e) {
 				Console.WriteLine ("error: " + e.Message);
 			}
+			if (Application.loadedLevelName != scene) Console.WriteLine (Application.loadedLevelName + " loaded");
 		}
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MiniGameTests
+public class MiniGameTests : IDisposable
 {
 	const string ui = "Canvas/UI/TimerLifeBg/InterfaceBg/";
 	const string body = "Canvas/PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/";
@@ -15,13 +15,21 @@ public class MiniGameTests
 	static Host Fresh ()
 	{
 		Host host = new Host ();
+		Defaults ();
+		return host;
+	}
+
+	// Also after each test: a new Host leaves the last scene's components alive, so the lazily found manager must go.
+	public void Dispose () { Defaults (); }
+
+	static void Defaults ()
+	{
 		GlobalVariables.doubleCoinsBought = GlobalVariables.removeAdsBought = GlobalVariables.nativeAdsAllowed = GlobalVariables.adDisplayed = false;
 		GlobalVariables.chosenMiniGameMusic = SoundManager.soundOn = SoundManager.musicOn = 1;
 		VariablesManager.money = VariablesManager.totalActiveSecondsInMiniGames = 0;
 		ManagerStatic ("money", 0);
 		ManagerStatic ("instance", null);
 		PlanetHopPlanetScript.shouldRotate = false;
-		return host;
 	}
 
 	// The scene loaded and play started from tap-to-start.

@@ -34,7 +34,10 @@ namespace UnityEngine
 
 		public static void Reset ()
 		{
-			foreach (GameObject go in objects) go.destroyed = true;
+			foreach (GameObject go in objects) {
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear (); roots.Clear (); destroyQueue.Clear (); invokes.Clear (); coroutines.Clear ();
 			pendingScene = null;
 			Time.Reset ();

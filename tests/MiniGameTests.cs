@@ -19,7 +19,6 @@ public class MiniGameTests : IDisposable
 		return host;
 	}
 
-	// Also after each test: a new Host leaves the last scene's components alive, so the lazily found manager must go.
 	public void Dispose () { Defaults (); }
 
 	static void Defaults ()
@@ -28,7 +27,6 @@ public class MiniGameTests : IDisposable
 		GlobalVariables.chosenMiniGameMusic = SoundManager.soundOn = SoundManager.musicOn = 1;
 		VariablesManager.money = VariablesManager.totalActiveSecondsInMiniGames = 0;
 		ManagerStatic ("money", 0);
-		ManagerStatic ("instance", null);
 		PlanetHopPlanetScript.shouldRotate = false;
 	}
 

@@ -8,9 +8,7 @@ namespace Scenes
 	{
 		public static void Build ()
 		{
-			GameObject camera = Scene.Obj ("Main Camera", typeof (Camera));
-			camera.tag = "MainCamera";
-			camera.transform.position = new Vector3 (0, 0, -10);
+			GameObject camera = MiniGameCanvas.MainCamera (5);
 			Scene.Obj ("Main Camera/Dark", typeof (SpriteRenderer)).GetComponent<Renderer> ().enabled = false;
 			Scene.Off ("Main Camera/GestureBlocker");
 

@@ -99,7 +99,7 @@ namespace UnityEngine
 					if (!i.owner.destroyed) Call (i.owner, i.method);
 				}
 			foreach (Coroutine c in coroutines.ToList ())
-				if (!c.endOfFrame && c.frame < Time.frameCount && (c.waitFor == null || c.waitFor.done) && Time.time + 1e-5f >= c.resumeAt)
+				if (!c.endOfFrame && c.frame < Time.frameCount && Time.time + 1e-5f >= c.resumeAt)
 					Step (c);
 			foreach (Coroutine c in coroutines.ToList ())
 				if (c.endOfFrame) Step (c);
@@ -175,13 +175,11 @@ namespace UnityEngine
 		{
 			if (c.done || c.owner.destroyed) { c.done = true; return; }
 			c.endOfFrame = false;
-			c.waitFor = null;
 			if (!c.routine.MoveNext ()) { c.done = true; return; }
 			object y = c.routine.Current;
 			c.frame = Time.frameCount;
 			c.resumeAt = y is WaitForSeconds w ? Time.time + w.seconds : 0;
 			c.endOfFrame = y is WaitForEndOfFrame;
-			c.waitFor = y as Coroutine;
 		}
 
 		internal static void Added (Component c)

@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
@@ -150,9 +149,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random ();
+		static readonly System.Random random = new System.Random ();
 
-		public static void InitState (int seed) { random = new System.Random (seed); }
 		/// <summary>The upper bound is excluded.</summary>
 		public static int Range (int min, int max) { return max <= min ? min : random.Next (min, max); }
 		/// <summary>Both bounds are included.</summary>

@@ -47,7 +47,6 @@ namespace UnityEngine
 		internal bool done, endOfFrame;
 		internal float resumeAt;
 		internal int frame;
-		internal Coroutine waitFor;
 	}
 
 	public class WaitForSeconds

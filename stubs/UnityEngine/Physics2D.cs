@@ -12,12 +12,11 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public Vector2 velocity;
-		public float mass = 1;
 
+		/// <summary>An impulse changes the velocity at once (unit mass); a force over one fixed step.</summary>
 		public void AddForce (Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			if (mode == ForceMode2D.Impulse) velocity = velocity + force * (1 / mass);
-			else velocity = velocity + force * (Time.fixedDeltaTime / mass);
+			velocity = velocity + force * (mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime);
 		}
 	}
 

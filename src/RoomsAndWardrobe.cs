@@ -32,6 +32,13 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 	}
 
 	void Start () {
+		SetNumberOfUnseenItems ();
+	}
+
+	/// <summary>
+	/// Every shop's badges: at the start, and after a level-up has made new items reachable.
+	/// </summary>
+	public void SetNumberOfUnseenItems () {
 		SetNumberOfUnseenItems_LR ();
 		SetNumberOfUnseenItems_KI ();
 		SetNumberOfUnseenItems_FI ();

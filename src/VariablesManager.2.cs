@@ -233,6 +233,7 @@ public partial class VariablesManager : MonoBehaviour
 		//Check for unlocked items
 		RoomsAndWardrobe.Instance.CheckAndUnlockItems ();
 		FoodManager.Instance.CheckAndUnlockItems ();
+		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems ();
 
 		if (unlockedItemsSoFar > 0) {
 			holder.Find ("AnimationHolder/NoItems").gameObject.SetActive (false);
@@ -548,9 +549,9 @@ public partial class VariablesManager : MonoBehaviour
 
 	public void CheckConditions ()
 	{
-		// Checks the pet's needs after checkConditionDelayTime. The call cancels itself once it
+		// Checks the pet's needs every checkConditionDelayTime. The call cancels itself once it
 		// fires a need animation.
-		Invoke ("CheckForConditionsWithDelay", checkConditionDelayTime);
+		InvokeRepeating ("CheckForConditionsWithDelay", checkConditionDelayTime, checkConditionDelayTime);
 	}
 
 	private void CheckForConditionsWithDelay ()

@@ -52,9 +52,6 @@ public partial class VariablesManager : MonoBehaviour {
 	void Awake ()
 	{
 		Instance = this;
-		if (PlayerPrefs.HasKey ("Kinta")) {
-			money = PlayerPrefs.GetInt ("Kinta");
-		}
 		// "AllForLevel" is "level_currentExp_expNeeded", as IncreaseExp saves it; a new player is level 1 with 0 of 100.
 		string[] levelParameters = PlayerPrefs.GetString ("AllForLevel", "1_0_100").Split ('_');
 		level = int.Parse (levelParameters [0]);
@@ -64,6 +61,18 @@ public partial class VariablesManager : MonoBehaviour {
 		SoundManager.musicOn = PlayerPrefs.GetInt ("MusicOn", SoundManager.musicOn);
 		petName = PlayerPrefs.GetString ("PetName", petName);
 		tutorialFinished = PlayerPrefs.GetInt ("TutorialFinished", 0);
+	}
+
+	/// <summary>
+	/// Saved money is read once a start of the program, so a later load of the main scene keeps the
+	/// coins a mini-game added in the meantime.
+	/// </summary>
+	[RuntimeInitializeOnLoadMethod]
+	static void LoadMoney ()
+	{
+		if (PlayerPrefs.HasKey ("Kinta")) {
+			money = PlayerPrefs.GetInt ("Kinta");
+		}
 	}
 
 	void Start ()

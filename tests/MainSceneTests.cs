@@ -128,16 +128,17 @@ public class MainSceneTests
 	}
 
 	[Fact]
-	public void P5_AHungryPetSaysSoAndGesturesComeBack ()
+	public void P5_ANeedyPetSaysSoAndGesturesComeBack ()
 	{
 		Host host = Start ();
-		VM.hunger = 10;
-		host.Wait (VM.checkConditionDelayTime);
-		Assert.Equal ("Hungry", Gestures.Instance.animator.state);
-		Assert.True (On ("MessageHolder/AnimationHolder/Hungry"));
+		// Left to drop, hunger and sleepiness pass their limits after about 100 s; the check repeats till then.
+		host.Wait (112);
+		bool hungry = Gestures.Instance.animator.state == "Hungry";
+		Assert.True (hungry || Gestures.Instance.animator.state == "Sleepy");
+		Assert.Equal (hungry, On ("MessageHolder/AnimationHolder/Hungry"));
 		Assert.False (On ("MessageHolder/AnimationHolder/Exercise"));
-		Assert.True (VM.messageShown);
-		Assert.False (Gestures.Instance.gesturesEnabled);
+		Assert.Equal (hungry, VM.messageShown);
+		Assert.Equal (!hungry, Gestures.Instance.gesturesEnabled);
 
 		Gestures.Instance.animator.Play ("Idle");
 		Assert.True (Gestures.Instance.gesturesEnabled);

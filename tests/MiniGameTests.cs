@@ -445,16 +445,16 @@ public class MiniGameTests : IDisposable
 	public void M12_MiniGameTestGivesMoneyAndReturns ()
 	{
 		Host host = Fresh ();
+		PlayerPrefs.SetInt ("Kinta", 40);
 		host.Load ("MiniGameTest");
 		Assert.Equal (ScreenOrientation.LandscapeLeft, Screen.orientation);
-		VariablesManager.money = 7;
 		host.Call ("Canvas", "MiniGameTest", "AddSomeMoney");
 		int given = int.Parse (Text ("Canvas/MoneyText").Replace ("Money given: ", ""));
 		Assert.InRange (given, 5, 99);
 		host.Call ("Canvas", "MiniGameTest", "ExitMiniGame");
-		Assert.Equal (7 + given, VariablesManager.money);
-		host.Frame ();
+		host.Wait (0.1f);
 		Assert.Equal ("MainScene", Application.loadedLevelName);
+		Assert.Equal ((40 + given).ToString (), Text ("Canvas/Interface/Money/Text"));
 	}
 
 	[Fact]

@@ -52,7 +52,10 @@ public class ShopTests
 	public void ShopBadges_CountNewItemsAndViewingMarksThemSeenForGood ()
 	{
 		string file = Path.GetTempFileName ();
-		Host host = Start ("3_0_250", file);
+		Host host = Start ("1_0_100", file);
+		Call (host, "VariablesManager", "UpdateExp", "300");
+		host.Wait (4);
+		Call (host, "VariablesManager", "CloseNewLevelPopup");
 		Assert.Equal ("3", Text ("ButtonLivingRoom/RedCircle/NewItemsText"));
 		Assert.Equal ("1", Text ("LivingRoomShop/NewItemsCarpet/NewItemsText"));
 		Assert.False (On ("LivingRoomShop/NewItemsTV"));

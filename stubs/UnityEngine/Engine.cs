@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation> ();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		internal static string pendingScene;
-		static bool loading;
+		static bool loading, programStarted;
 
 		/// <summary>Builds a scene by name; set by the host.</summary>
 		public static Action<string> sceneBuilder;
@@ -40,6 +40,7 @@ namespace UnityEngine
 			}
 			objects.Clear (); roots.Clear (); destroyQueue.Clear (); invokes.Clear (); coroutines.Clear ();
 			pendingScene = null;
+			programStarted = false;
 			Time.Reset ();
 			Input.Clear ();
 			Application.loadedLevelName = "";
@@ -78,6 +79,12 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects.ToList ())
 				if (go.activeInHierarchy) AwakeObject (go);
+			if (!programStarted) {
+				programStarted = true;
+				foreach (MethodInfo m in AppDomain.CurrentDomain.GetAssemblies ().Where (a => a.GetReferencedAssemblies ().Any (r => r.Name == "UnityEngine"))
+					.SelectMany (a => a.GetTypes ()).SelectMany (t => t.GetMethods (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+					if (m.IsDefined (typeof (RuntimeInitializeOnLoadMethodAttribute))) m.Invoke (null, null);
+			}
 		}
 
 		public static void Frame ()

@@ -10,6 +10,10 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Enum)]
 	public class HideInInspector : Attribute { }
 
+	/// <summary>A static method that runs once a start of the program, after the first scene's Awake.</summary>
+	[AttributeUsage (AttributeTargets.Method)]
+	public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
+
 	public class Object
 	{
 		internal bool destroyed;

@@ -1,8 +1,10 @@
-// The stick hero's canvas: starts the round and keeps its score and coins.
 using UnityEngine;
 using System.Collections;
 using UnityEngine.EventSystems;
 
+/// <summary>
+/// The stick hero's canvas: starts the round and keeps its score and coins.
+/// </summary>
 public class ButtonsScript : MonoBehaviour
 {
 	public static ButtonsScript Instance;

@@ -1,7 +1,10 @@
-// The mini-game canvas: shows the score, the highscore saved under the game's key, and the coins of the run.
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// The mini-game canvas: shows the score, the highscore saved under the game's key, and the coins
+/// of the run.
+/// </summary>
 public class CanvasInPenguins : MonoBehaviour
 {
 	public static CanvasInPenguins Instance;

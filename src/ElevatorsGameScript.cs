@@ -1,6 +1,9 @@
-// Elevators mini-game (on Main Camera): the round's state that the player reads, its coins and its pop-ups.
 using UnityEngine;
 
+/// <summary>
+/// Elevators mini-game (on Main Camera): the round's state that the player reads, its coins and its
+/// pop-ups.
+/// </summary>
 public class ElevatorsGameScript : MonoBehaviour
 {
 	enum orientation

@@ -1,8 +1,11 @@
-// The food shop (categories, buy food, make your own food, grow food), the foods in stock on the kitchen plates, and the foods a level unlocks.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// The food shop (categories, buy food, make your own food, grow food), the foods in stock on the
+/// kitchen plates, and the foods a level unlocks.
+/// </summary>
 public class FoodManager : MonoBehaviour {
 
 	public static FoodManager Instance;
@@ -112,13 +115,33 @@ public class FoodManager : MonoBehaviour {
 		}
 	}
 
-	public void OpenFastFood () { OpenBuyFood ("Fast Food"); }
-	public void OpenBagels () { OpenBuyFood ("Bagels"); }
-	public void OpenFruits () { OpenBuyFood ("Fruits"); }
-	public void OpenVegetables () { OpenBuyFood ("Vegetables"); }
-	public void OpenDesserts () { OpenBuyFood ("Desserts"); }
-	public void OpenDrinks () { OpenBuyFood ("Drinks"); }
-	public void OpenSpecials () { OpenBuyFood ("Specials"); }
+	public void OpenFastFood () {
+		OpenBuyFood ("Fast Food");
+	}
+
+	public void OpenBagels () {
+		OpenBuyFood ("Bagels");
+	}
+
+	public void OpenFruits () {
+		OpenBuyFood ("Fruits");
+	}
+
+	public void OpenVegetables () {
+		OpenBuyFood ("Vegetables");
+	}
+
+	public void OpenDesserts () {
+		OpenBuyFood ("Desserts");
+	}
+
+	public void OpenDrinks () {
+		OpenBuyFood ("Drinks");
+	}
+
+	public void OpenSpecials () {
+		OpenBuyFood ("Specials");
+	}
 
 	/// <summary>
 	/// The buy-food screen with the category's foods in its slots.

@@ -1,7 +1,9 @@
-// Fruit mini-game (on Main Camera): scores the fruit, fills the bag and cashes it in as coins.
 using UnityEngine;
 using System.Collections;
 
+/// <summary>
+/// Fruit mini-game (on Main Camera): scores the fruit, fills the bag and cashes it in as coins.
+/// </summary>
 public class FruitGameScript : MonoBehaviour
 {
 	enum orientation

@@ -1,6 +1,9 @@
 using UnityEngine;
 
-// The pet's gestures (on the pet): its animator, the neck it is dragged by, and the need message cloud.
+/// <summary>
+/// The pet's gestures (on the pet): its animator, the neck it is dragged by, and the need message
+/// cloud.
+/// </summary>
 public class Gestures : MonoBehaviour {
 
 	public static Gestures Instance;

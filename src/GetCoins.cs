@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The get-coins screen (Canvas/GetCoins).
+/// <summary>
+/// The get-coins screen (Canvas/GetCoins).
+/// </summary>
 public class GetCoins : MonoBehaviour {
 
 	public void CloseGetCoins ()

@@ -1,6 +1,8 @@
-// Game-wide flags shared by the pet and the mini-games, with the analytics hook.
 using System.Collections.Generic;
 
+/// <summary>
+/// Game-wide flags shared by the pet and the mini-games, with the analytics hook.
+/// </summary>
 public static class GlobalVariables
 {
 	public static bool adDisplayed;

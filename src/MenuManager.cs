@@ -1,6 +1,9 @@
-// The mini-game canvas's pop-up menus: portrait ones in the first half of disabledObjects, landscape ones in the second.
 using UnityEngine;
 
+/// <summary>
+/// The mini-game canvas's pop-up menus: portrait ones in the first half of disabledObjects,
+/// landscape ones in the second.
+/// </summary>
 public class MenuManager : MonoBehaviour
 {
 	public GameObject[] disabledObjects;

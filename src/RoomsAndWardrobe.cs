@@ -73,7 +73,23 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		if (items[tempIndex].requiredLevel <= VariablesManager.level)
 			items[tempIndex].seen = 1;
 
-		new System.Action[] { SetNumberOfUnseenItems_LR, SetNumberOfUnseenItems_KI, SetNumberOfUnseenItems_FI, SetNumberOfUnseenItems_BE, SetNumberOfUnseenItems_WA }[shop] ();
+		switch (shop) {
+		case 0:
+			SetNumberOfUnseenItems_LR ();
+			break;
+		case 1:
+			SetNumberOfUnseenItems_KI ();
+			break;
+		case 2:
+			SetNumberOfUnseenItems_FI ();
+			break;
+		case 3:
+			SetNumberOfUnseenItems_BE ();
+			break;
+		case 4:
+			SetNumberOfUnseenItems_WA ();
+			break;
+		}
 		PlayerPrefs.Save ();
 	}
 
@@ -608,8 +624,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 	/// <summary>
 	/// This fills at most three level-up slots, (icon1,name1), (icon2,name2) and (icon3,name3),
 	/// from items whose requiredLevel equals the current level exactly.
-	/// VariablesManager.unlockedItemsSoFar picks the next slot and is only ever incremented here,
-	/// so the caller is expected to reset it and clear name1/name2 before each level-up.
+	/// VariablesManager.unlockedItemsSoFar picks the next slot and is incremented here and by
+	/// FoodManager.CheckAndUnlockItems, which runs after this, so the caller is expected to reset
+	/// it and clear name1/name2 before each level-up.
 	/// </summary>
 	public void CheckAndUnlockItems () {
 		// The purchased marker on each icon's first child is turned off first; a slot turns it

@@ -1,7 +1,10 @@
-// The shop items of the rooms, the wardrobe and the parrots: fills RoomsAndWardrobe's lists in Awake, with the seen flags saved by its counters.
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The shop items of the rooms, the wardrobe and the parrots: fills RoomsAndWardrobe's lists in
+/// Awake, with the seen flags saved by its counters.
+/// </summary>
 public class RoomsAndWardrobeInit : MonoBehaviour {
 
 	[System.Serializable]
@@ -69,7 +72,7 @@ public class RoomsAndWardrobeInit : MonoBehaviour {
 		items[0].purchased = true;
 		items[0].seen = 1;
 		string[] seen = PlayerPrefs.GetString (key, "1").Split ('#');
-		for (int i = 1; i < seen.Length && i < items.Count; i++)
+		for (int i = 1; i < seen.Length; i++)
 			items[i].seen = int.Parse (seen[i]);
 		return items;
 	}

@@ -1,6 +1,9 @@
-// Plays the game's sounds and the mini-game music; sounds only while soundOn, music only while musicOn.
 using UnityEngine;
 
+/// <summary>
+/// Plays the game's sounds and the mini-game music; sounds only while soundOn, music only while
+/// musicOn.
+/// </summary>
 public class SoundManager : MonoBehaviour
 {
 	public static SoundManager Instance;

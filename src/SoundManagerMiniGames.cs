@@ -1,6 +1,8 @@
-// Plays the mini-games' own sounds while SoundManager.soundOn is on.
 using UnityEngine;
 
+/// <summary>
+/// Plays the mini-games' own sounds while SoundManager.soundOn is on.
+/// </summary>
 public class SoundManagerMiniGames : MonoBehaviour
 {
 	public static SoundManagerMiniGames Instance;

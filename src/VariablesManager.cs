@@ -998,9 +998,20 @@ public partial class VariablesManager : MonoBehaviour {
 	}
 
 	//Tutorials: until one is closed, a room button opens its room's tutorial
-	public void OpenLivingRoomTutorial () { OpenTutorial (1); }
-	public void OpenKitchenTutorial () { OpenTutorial (2); }
-	public void OpenFitnessTutorial () { OpenTutorial (3); }
+	public void OpenLivingRoomTutorial ()
+	{
+		OpenTutorial (1);
+	}
+
+	public void OpenKitchenTutorial ()
+	{
+		OpenTutorial (2);
+	}
+
+	public void OpenFitnessTutorial ()
+	{
+		OpenTutorial (3);
+	}
 
 	private void OpenTutorial (int roomID)
 	{
@@ -1070,18 +1081,65 @@ public partial class VariablesManager : MonoBehaviour {
 		SoundManager.Instance.Play_ButtonClick4 ();
 	}
 
-	public void OpenLivingRoomShop () { OpenScreen ("LivingRoomShop", location.LivingRoomShop); }
-	public void CloseLivingRoomShop () { CloseScreen ("LivingRoomShop"); }
-	public void OpenKitchenShop () { OpenScreen ("KitchenShop", location.KitchenShop); }
-	public void CloseKitchenShop () { CloseScreen ("KitchenShop"); }
-	public void OpenFitnessShop () { OpenScreen ("FitnessShop", location.FitnessShop); }
-	public void CloseFitnessShop () { CloseScreen ("FitnessShop"); }
-	public void OpenBedroomShop () { OpenScreen ("BedroomShop", location.BedroomShop); }
-	public void CloseBedroomShop () { CloseScreen ("BedroomShop"); }
-	public void OpenParrotShop () { OpenScreen ("ParrotShop", location.ParrotsShop); }
-	public void CloseParrotShop () { CloseScreen ("ParrotShop"); }
-	public void ShowMiniGamesRoom () { OpenScreen ("GameRoom", location.GameRoom); }
-	public void CloseMiniGamesRoom () { CloseScreen ("GameRoom"); }
+	public void OpenLivingRoomShop ()
+	{
+		OpenScreen ("LivingRoomShop", location.LivingRoomShop);
+	}
+
+	public void CloseLivingRoomShop ()
+	{
+		CloseScreen ("LivingRoomShop");
+	}
+
+	public void OpenKitchenShop ()
+	{
+		OpenScreen ("KitchenShop", location.KitchenShop);
+	}
+
+	public void CloseKitchenShop ()
+	{
+		CloseScreen ("KitchenShop");
+	}
+
+	public void OpenFitnessShop ()
+	{
+		OpenScreen ("FitnessShop", location.FitnessShop);
+	}
+
+	public void CloseFitnessShop ()
+	{
+		CloseScreen ("FitnessShop");
+	}
+
+	public void OpenBedroomShop ()
+	{
+		OpenScreen ("BedroomShop", location.BedroomShop);
+	}
+
+	public void CloseBedroomShop ()
+	{
+		CloseScreen ("BedroomShop");
+	}
+
+	public void OpenParrotShop ()
+	{
+		OpenScreen ("ParrotShop", location.ParrotsShop);
+	}
+
+	public void CloseParrotShop ()
+	{
+		CloseScreen ("ParrotShop");
+	}
+
+	public void ShowMiniGamesRoom ()
+	{
+		OpenScreen ("GameRoom", location.GameRoom);
+	}
+
+	public void CloseMiniGamesRoom ()
+	{
+		CloseScreen ("GameRoom");
+	}
 
 	// No gestures in the wardrobe (wardrobeEntered); index 1 marks the wardrobe for the banner.
 	public void OpenWardrobe ()

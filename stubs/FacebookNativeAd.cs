@@ -3,17 +3,13 @@ using UnityEngine;
 
 public class FacebookNativeAd : MonoBehaviour
 {
-	public bool loading;
-
 	public void LoadAd ()
 	{
-		loading = true;
 		Debug.Log ("Native ad: loading " + name);
 	}
 
 	public void CancelLoading ()
 	{
-		loading = false;
 		Debug.Log ("Native ad: cancelled " + name);
 	}
 }

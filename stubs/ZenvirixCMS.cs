@@ -9,11 +9,9 @@ public class ZenvirixCMS
 
 	/// <summary>Whether a rewarded video is ready; only a test sets it.</summary>
 	public bool videoAvailable;
-	public int interstitialsShown;
 
 	public void ShowInterstitial (int id)
 	{
-		interstitialsShown++;
 		Debug.Log ("Ads: interstitial " + id);
 	}
 

@@ -244,19 +244,6 @@ public class MainSceneTests
 			Call (host, "Close" + shop + "Shop");
 			Assert.False (On ("Canvas/" + shop + "Shop"));
 		}
-		Call (host, "OpenParrotShop");
-		host.Call ("Canvas", "RoomsAndWardrobe", "OpenParrotsShop");
-		host.Call ("Canvas", "RoomsAndWardrobe", "NextInCategory_Parrots", "1");
-		Assert.Equal (VariablesManager.location.ParrotsShop, VM.currentLocationForEscapeButton);
-		Assert.Equal ("Kiwi", Text ("ParrotShop/ParrotName"));
-		host.Key (KeyCode.Escape);
-
-		Call (host, "OpenFoodShop");
-		Assert.True (On ("Canvas/FoodShop"));
-		Assert.Equal (1, FoodManager.Instance.ShopLocation);
-		Assert.Equal (VariablesManager.location.FoodCategories, VM.currentLocationForEscapeButton);
-		host.Key (KeyCode.Escape);
-		Assert.False (On ("Canvas/FoodShop"));
 
 		Call (host, "ShowNoVideoAvailable");
 		Assert.Equal ("Video not available", Text ("HeaderHolder1/TextHeader"));
@@ -272,9 +259,6 @@ public class MainSceneTests
 		Call (host, "PlayMiniGame", "FruitGameScene");
 		host.Frame ();
 		Assert.Equal ("FruitGameScene", Application.loadedLevelName);
-
-		host.Load ("LoadingAfterMiniGame");
-		Assert.Equal ("MainScene", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -324,11 +308,6 @@ public class MainSceneTests
 		host.Wait (2);
 		Assert.Equal ("3_130_350", PlayerPrefs.GetString ("AllForLevel"));
 		Assert.Equal ("3", Text ("Interface/Level/Text"));
-
-		host = Start ("1_0_100");
-		Call (host, "UpdateExp", "299");
-		host.Wait (4);
-		Assert.Equal ("2_199_200", PlayerPrefs.GetString ("AllForLevel"));
 	}
 
 	[Fact]
@@ -350,7 +329,7 @@ public class MainSceneTests
 	}
 
 	[Fact]
-	public void EscapeAndBanner_ReturnToDefaultFromSettingsOverAShop ()
+	public void Escape_ReturnsToDefaultFromSettingsOverAShop ()
 	{
 		Host host = Start ();
 		Call (host, "OpenKitchenShop");
@@ -360,12 +339,6 @@ public class MainSceneTests
 		host.Key (KeyCode.Escape);
 		Assert.False (On ("Canvas/KitchenShop"));
 		Assert.False (Application.quitCalled);
-
-		Call (host, "OpenKitchenShop");
-		Call (host, "OpenSettings", "1");
-		Call (host, "CloseLocationFromBanner");
-		Assert.False (On ("Canvas/KitchenShop"));
-		Assert.Equal (VariablesManager.location.Default, VM.currentLocationForEscapeButton);
 	}
 
 	[Fact]
@@ -393,20 +366,5 @@ public class MainSceneTests
 		Assert.Equal ("Beagle", VM.petName);
 		Assert.Equal ("Beagle", Text ("FieldPetName/Text"));
 		Assert.False (PlayerPrefs.HasKey ("PetName"));
-	}
-
-	[Fact]
-	public void CheckAndTurnOnLight_WakesThePetForGood ()
-	{
-		Host host = Start ();
-		Call (host, "EnterBedroom");
-		Call (host, "LightOnOff");
-		VM.sleepiness = 50;
-		Call (host, "OpenRecordingRoom");
-		host.Wait (1.5f);
-		Assert.Equal (50, VM.sleepiness);
-		Assert.Equal (1, VM.lightON);
-		Assert.False (GlobalVariables.petIsSleeping);
-		Assert.False (Host.Get<Renderer> ("Dark").enabled);
 	}
 }

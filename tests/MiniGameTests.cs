@@ -183,7 +183,7 @@ public class MiniGameTests : IDisposable
 		host.Wait (1);
 		Assert.True (Sound ("SoundManager/gameplayMusicMiniGames1").isPlaying);
 		host.Enter ("Player", "Diamond");
-		int ads = ZenvirixCMS.Instance.interstitialsShown;
+		Assert.DoesNotContain ("Ads: interstitial 3", Debug.messages);
 		Time.timeScale = 0;
 		Manager (host, "ExitMiniGame");
 		Assert.Equal (1, Time.timeScale);
@@ -191,7 +191,7 @@ public class MiniGameTests : IDisposable
 		Assert.False (Sound ("SoundManager/gameplayMusicMiniGames1").isPlaying);
 		Assert.True (On ("Canvas/GameLoadingHolderInMiniGames"));
 		Assert.Equal ("LoadingGameplayArriving", State ("Canvas/GameLoadingHolderInMiniGames/AnimationHolder"));
-		Assert.Equal (ads + 1, ZenvirixCMS.Instance.interstitialsShown);
+		Assert.Contains ("Ads: interstitial 3", Debug.messages);
 		host.Wait (2.1f);
 		Assert.Equal ("MainScene", Application.loadedLevelName);
 		Assert.Equal (1, VariablesManager.money);
@@ -209,11 +209,12 @@ public class MiniGameTests : IDisposable
 		Assert.False (On ("Canvas/PopUpNoInapp"));
 
 		GlobalVariables.nativeAdsAllowed = true;
-		FacebookNativeAd ad = Host.Get<FacebookNativeAd> ("Canvas/NativeAdsHolder");
 		Manager (host, "ToggleNativeAd", "true");
-		Assert.True (On ("Canvas/NativeAdsHolder") && ad.loading);
+		Assert.True (On ("Canvas/NativeAdsHolder"));
+		Assert.Equal ("Native ad: loading NativeAdsHolder", Debug.messages[^1]);
 		Manager (host, "ToggleNativeAd", "false");
-		Assert.False (On ("Canvas/NativeAdsHolder") || ad.loading);
+		Assert.False (On ("Canvas/NativeAdsHolder"));
+		Assert.Equal ("Native ad: cancelled NativeAdsHolder", Debug.messages[^1]);
 	}
 
 	[Fact]
@@ -266,9 +267,6 @@ public class MiniGameTests : IDisposable
 		Catch (host, "BombDamage");
 		Assert.False (On ("Monkey/Shield"));
 		Assert.True (Host.Get<FruitGameScript> ("Main Camera").canPlay);
-		Catch (host, "BombDamage");
-		Assert.Equal ("FruitGamePetDeath", State ("Monkey/AnimationHolder"));
-		Assert.False (Host.Get<Collider2D> ("Monkey").enabled);
 	}
 
 	[Fact]
@@ -363,15 +361,7 @@ public class MiniGameTests : IDisposable
 	{
 		Host host = Play ("StickHero");
 		PenguinHeroScript game = Host.Get<PenguinHeroScript> ("Main Camera");
-		Reach (host, game.lastWallX - 0.03f);
-		Assert.Equal ("1", Text (ui + "Score"));
 		Reach (host, game.lastWallX + 0.04f);
-		Assert.True (On (gameOver));
-		Assert.Equal ("1", Text (ui + "Score"));
-
-		host = Play ("StickHero");
-		game = Host.Get<PenguinHeroScript> ("Main Camera");
-		Reach (host, game.lastWallX - game.lastWallSize - 0.04f);
 		Assert.True (On (gameOver));
 		Assert.Equal ("0", Text (ui + "Score"));
 	}

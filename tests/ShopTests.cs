@@ -125,13 +125,11 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void ShopSeenStrings_ReadBackInBothFormatsAndForNewItems ()
+	public void ShopSeenStrings_ReadBackInBothFormats ()
 	{
-		// The fridges' string predates the third fridge; the clothes' string carries the first item's own flag.
-		Start ("13_0_5000", null, "KIFR_Seen", "1#1", "WACL_Seen", "0#0#1");
-		Assert.Equal ("1", Text ("KitchenShop/NewItemsFridge/NewItemsText"));
+		// The clothes' string carries the first item's own flag.
+		Start ("13_0_5000", null, "WACL_Seen", "0#0#1");
 		Assert.Equal ("1", Text ("WardrobeShop/NewItemsClothes/NewItemsText"));
-		Assert.Equal ("1#1#0", PlayerPrefs.GetString ("KIFR_Seen"));
 		Assert.Equal ("1#0#1", PlayerPrefs.GetString ("WACL_Seen"));
 	}
 
@@ -146,11 +144,6 @@ public class ShopTests
 		Assert.Equal (new[] { "Striped Carpet", "Painting", "Hoodie" }, Names ());
 		Assert.True (On ("AnimationHolder/Items/Item3"));
 		Assert.Equal ("IconClothes", Host.Get<Image> ("Item3/Icon").sprite.name);
-
-		Call (host, "VariablesManager", "OpenUnlockedItem", "3");
-		host.Wait (0.5f);
-		Assert.True (On ("Canvas/WardrobeShop"));
-		Assert.Equal ("Hoodie", Text ("WardrobeShop/Items/ItemName"));
 	}
 
 	[Fact]

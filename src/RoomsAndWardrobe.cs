@@ -36,7 +36,8 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every shop's badges: at the start, and after a level-up has made new items reachable.
+	/// Every shop's badges: at the start, after a level-up has made new items reachable, and after an
+	/// unlocked item is opened.
 	/// </summary>
 	public void SetNumberOfUnseenItems () {
 		SetNumberOfUnseenItems_LR ();

@@ -530,12 +530,7 @@ public partial class VariablesManager : MonoBehaviour
 
 		// Refreshes every shop's unseen-item counter, because the item just viewed may have
 		// changed one of them.
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_LR ();
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_KI ();
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_FI ();
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_BE ();
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_WA ();
-		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_PA ();
+		RoomsAndWardrobe.Instance.SetNumberOfUnseenItems ();
 
 		if(GlobalVariables.nativeAdsAllowed && !GlobalVariables.removeAdsBought){
 			transform.Find ("NewLevelHolder/AnimationHolder/NativeAdsHolder").GetComponent<FacebookNativeAd> ().CancelLoading ();

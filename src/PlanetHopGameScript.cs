@@ -327,13 +327,13 @@ public class PlanetHopGameScript : MonoBehaviour
 	public IEnumerator MoveCamera()
 	{
 		Vector3 planetPos = new Vector3(currentPlanet.transform.position.x, currentPlanet.transform.position.y, Camera.main.transform.position.z);
+		// About a quarter second at fixed rate; the coroutine restarts itself each step until the
+		// counter reaches 1, and Lerp clamps the last step onto the target.
+		cameraMoveCounter += 4 * Time.fixedDeltaTime;
 		// Camera target is 3.36 units above the planet, matching the planet spacing offset.
 		Vector3 tempCameraPosition = Vector3.Lerp(currentCameraPosition, planetPos + 3.36f * Vector3.up, cameraMoveCounter);
 
 		Camera.main.transform.position = tempCameraPosition;
-		// About a quarter second at fixed rate; the coroutine restarts itself each step until the
-		// counter reaches 1.
-		cameraMoveCounter += 4 * Time.fixedDeltaTime;
 		
 		yield return new WaitForSeconds(Time.fixedDeltaTime);
 		

@@ -175,7 +175,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
     IEnumerator RotatePlayer() {
         float restoreToZero = 180f-rotationAngle;
         var targetRotation = Quaternion.Euler(0, 0, restoreToZero);
-        while(transform.rotation.eulerAngles.z != restoreToZero) {
+        while(Quaternion.Angle(transform.rotation, targetRotation) > 0) {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, 24);
             yield return Time.deltaTime;
         }

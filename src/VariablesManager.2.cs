@@ -79,7 +79,7 @@ public partial class VariablesManager : MonoBehaviour
 	{
 		parrotNoSounds = false;
 		wardrobeEntered = false;
-		Gestures.Instance.enabled = true;
+		Gestures.Instance.gesturesEnabled = true;
 
 		//Close Recording Room
 		recordingRoomOpened = false;

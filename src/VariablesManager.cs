@@ -530,7 +530,7 @@ public partial class VariablesManager : MonoBehaviour {
 		int tempHunger = hunger;
 		// hunger takes its final value first; tempHunger only drives the display. With hunger 50
 		// and amount 10, the bar steps 49, 48 … 40.
-		hunger = hunger - amount;
+		hunger = Mathf.Max (hunger - amount, 0);
 
 		while (tempHunger > hunger) {
 			if (tempHunger < limitForHunger) {

@@ -58,6 +58,9 @@ public class MainSceneTests
 	{
 		Host host = Start (tutorial: 0);
 		Assert.True (On ("PopUps/PopUpTutorialLivingRoom"));
+		Call (host, "OpenRecordingRoom");
+		Call (host, "OpenRecordingRoom");
+		Assert.True (Gestures.Instance.gesturesEnabled);
 		Call (host, "EnterKitchen");
 		Assert.True (On ("PopUps/PopUpTutorialKitchen"));
 		Assert.Equal (0, VM.lastActiveRoomID);

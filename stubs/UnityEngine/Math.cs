@@ -143,6 +143,7 @@ namespace UnityEngine
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static int Abs (int i) { return Math.Abs (i); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static float Sign (float f) { return f >= 0 ? 1 : -1; }
 		public static float Clamp01 (float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
 	}

@@ -168,7 +168,7 @@ public class PenguinHeroScript : MonoBehaviour
 
 			if (dropHorizontally)
 			{
-				penguin.transform.transform.Find("PetHolder").GetComponent<Animator>().CrossFade("StickHeroPetIWalk", 0, -1, 0);
+				penguin.transform.Find("PetHolder").GetComponent<Animator>().CrossFade("StickHeroPetIWalk", 0, -1, 0);
 
 				penguinStartPos = penguin.transform.position;
 				penguinTime = 0;
@@ -177,7 +177,7 @@ public class PenguinHeroScript : MonoBehaviour
 				float penguinDistance = stick.transform.position.x + (stick.transform.GetComponent<Renderer>().bounds.size.x) / 2;
 				// The stick tip must land inside the new wall's span; anything short of or past it
 				// counts as a miss.
-				isStickShorter = (penguinDistance < (lastWallX - lastWallSize) || penguinDistance > lastWallX) ? true : false;
+				isStickShorter = penguinDistance < (lastWallX - lastWallSize) || penguinDistance > lastWallX;
 				if (!isStickShorter)
 				{
 					GetComponent<Animator>().Play("StickHeroCamera", 0, 0);
@@ -243,7 +243,7 @@ public class PenguinHeroScript : MonoBehaviour
 		float diamondX = Random.Range(startingX, endingX);
 		Vector3 diamondPosition = new Vector3(diamondX, diamondPrefab.transform.position.y, diamondPrefab.transform.position.z);
 
-		GameObject diamond = (GameObject)Instantiate(diamondPrefab, diamondPosition, Quaternion.identity);
+		Instantiate(diamondPrefab, diamondPosition, Quaternion.identity);
 		
 		nextDiamond = nextDiamond + Random.Range(1, 4);
 	}
@@ -281,7 +281,7 @@ public class PenguinHeroScript : MonoBehaviour
 
 			if (!isStickShorter)
 			{
-				penguin.transform.transform.Find("PetHolder").GetComponent<Animator>().CrossFade("StickHeroPetIdle", 0, -1, 0);
+				penguin.transform.Find("PetHolder").GetComponent<Animator>().CrossFade("StickHeroPetIdle", 0, -1, 0);
 
 				float cameraWidth = Camera.main.orthographicSize * Camera.main.aspect;
 				cameraStartPos = Camera.main.transform.position;

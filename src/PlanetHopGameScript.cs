@@ -182,7 +182,7 @@ public class PlanetHopGameScript : MonoBehaviour
 
 	public void CreatePlanet()
 	{
-		shouldCreateBlackHole = Random.Range(0f, 1f) <= 0.5f ? true : false;
+		shouldCreateBlackHole = Random.Range(0f, 1f) <= 0.5f;
 		
 		int reverse = Random.Range(0f, 1f) <= 0.5f ? 1 : -1;
 		float nextPlanetX;
@@ -201,11 +201,11 @@ public class PlanetHopGameScript : MonoBehaviour
 
 		// Next planet is 3.36 units plus between half and the full view height minus 1.2 above the
 		// current one.
-		float nextPLanetY = Random.Range(currentPlanet.transform.position.y + 3.36f + Camera.main.orthographicSize / 2, currentPlanet.transform.position.y + 3.36f + Camera.main.orthographicSize - 1.2f);
+		float nextPlanetY = Random.Range(currentPlanet.transform.position.y + 3.36f + Camera.main.orthographicSize / 2, currentPlanet.transform.position.y + 3.36f + Camera.main.orthographicSize - 1.2f);
 
 		int planetIndex = Random.Range(0, planetPrefabs.Length);
 
-		Vector3 nextPlanetPosition = new Vector3(nextPlanetX, nextPLanetY, 0);
+		Vector3 nextPlanetPosition = new Vector3(nextPlanetX, nextPlanetY, 0);
 
 		GameObject nextPlanet = (GameObject)Instantiate(planetPrefabs[planetIndex], nextPlanetPosition, Quaternion.identity);
 
@@ -233,7 +233,7 @@ public class PlanetHopGameScript : MonoBehaviour
 		{
 			// Uses the same offset as MovePlayer, scaled by 11 rather than 10, as an estimate of
 			// launch speed.
-			Vector2 playerDistance = new Vector2((float)(player.transform.position.x - currentPlanet.transform.position.x), (float)(player.transform.position.y - currentPlanet.transform.position.y)) * 11;
+			Vector2 playerDistance = new Vector2(player.transform.position.x - currentPlanet.transform.position.x, player.transform.position.y - currentPlanet.transform.position.y) * 11;
 			
 			float velocity = Mathf.Sqrt(Mathf.Pow(playerDistance.x, 2) + Mathf.Pow(playerDistance.y, 2));
 			
@@ -264,13 +264,11 @@ public class PlanetHopGameScript : MonoBehaviour
 				
 					float randomNumber = Random.Range(0f, 1f);
 
-					GameObject star;
-					
 					// About 80% stars and 20% coins.
 					if (randomNumber <= .8f)
-						star = (GameObject)Instantiate(starPrefab, coinPosition, Quaternion.identity);
+						Instantiate(starPrefab, coinPosition, Quaternion.identity);
 					else
-						star = (GameObject)Instantiate(coinPrefab, coinPosition, Quaternion.identity);
+						Instantiate(coinPrefab, coinPosition, Quaternion.identity);
 				}
 			}
 		}
@@ -290,8 +288,8 @@ public class PlanetHopGameScript : MonoBehaviour
 			// ninth at 2 pi. The prefab needs at least eight children.
 			for (float i = 0; i < (Mathf.PI * 2 - .1f); i += Mathf.PI / 4)
 			{
-				float starX = (float)(Mathf.Cos(i) * radius + (nextPlanet.transform.position.x));
-				float starY = (float)(Mathf.Sin(i) * radius + (nextPlanet.transform.position.y));
+				float starX = Mathf.Cos(i) * radius + nextPlanet.transform.position.x;
+				float starY = Mathf.Sin(i) * radius + nextPlanet.transform.position.y;
 				
 				starHolder.transform.GetChild(iterator).transform.position = new Vector3(starX, starY, 0);
 

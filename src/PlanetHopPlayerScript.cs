@@ -13,7 +13,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
     /// <summary>
     /// Counts landings; the first landing skips the rotation snap and smoke.
     /// </summary>
-    int n0 = 0;
+    int landingCount = 0;
     [HideInInspector] public Transform nextPlanet;
     float rotationAngle;
     bool rotating;
@@ -52,14 +52,14 @@ public class PlanetHopPlayerScript : MonoBehaviour {
             gameScript.currentCameraPosition = Camera.main.transform.position;
             gameScript.CreatePlanet ();
 
-            // The contact offset from the planet centre gives the landing angle; 57.29578 converts
-            // radians to degrees, so a slope of 1 gives 45.
+            // The contact offset from the planet centre gives the landing angle in degrees, so a
+            // slope of 1 gives 45.
             float slope = (other.contacts [0].point.x - other.transform.position.x) / (other.contacts [0].point.y - other.transform.position.y);
-            float angle = 57.29578f * Mathf.Atan (slope);
+            float angle = Mathf.Rad2Deg * Mathf.Atan (slope);
             planetContact = other.transform.position;
             // Delayed so the player has settled on the planet before its distance is measured.
             Invoke ("CheckDistance", 0.1f);
-            if (n0 > 0) {
+            if (landingCount > 0) {
                 transform.rotation = Quaternion.Euler (0, 0, 180-angle);
                 smoke1.Play ();
                 smoke2.Play ();
@@ -80,7 +80,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
                 StartCoroutine (gameScript.MoveCamera ());
                 gameScript.AddScore (100);
             }
-            n0 += 1;
+            landingCount += 1;
         } else if (other.gameObject == gameScript.currentPlanet) {
             gameScript.landingTime = Time.time;
 
@@ -116,10 +116,10 @@ public class PlanetHopPlayerScript : MonoBehaviour {
     /// planet centre.
     /// </summary>
     void CheckDistance() {
-        if (maxDist < Vector2.Distance ((Vector2)planetDistance.position, planetContact)) {
-            maxDist = Vector2.Distance ((Vector2)planetDistance.position, planetContact);
+        if (maxDist < Vector2.Distance (planetDistance.position, planetContact)) {
+            maxDist = Vector2.Distance (planetDistance.position, planetContact);
         }
-        if (Vector2.Distance ((Vector2)planetDistance.position, planetContact) > 1.45f) {
+        if (Vector2.Distance (planetDistance.position, planetContact) > 1.45f) {
             transform.rotation = Quaternion.Euler (0, 0, transform.rotation.eulerAngles.z-180f);
         }
     }
@@ -160,7 +160,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
             // Angle toward the next planet, in degrees, using the same conversion as the landing
             // angle.
             float slope = (transform.position.x - nextPlanet.transform.position.x) / (transform.position.y - nextPlanet.transform.position.y);
-            rotationAngle = 57.29578f * Mathf.Atan (slope);
+            rotationAngle = Mathf.Rad2Deg * Mathf.Atan (slope);
             // Disabled so the same limit cannot start the turn twice.
             other.gameObject.SetActive(false);
             rotating = true;

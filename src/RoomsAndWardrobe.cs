@@ -678,7 +678,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 						icon1.GetChild(0).GetComponent<Image>().enabled=true;
 					}
 					icon1.GetComponent<Image>().sprite = references.Find("IconParrot").GetComponent<Image>().sprite;
-					name1.text = parrots[i].name.ToString();
+					name1.text = parrots[i].name;
 					VariablesManager.unlockedItemID1= i;
 					VariablesManager.categoryID1= "Parrot";
 
@@ -692,7 +692,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 						icon2.GetChild(0).GetComponent<Image>().enabled=true;
 					}
 					icon2.GetComponent<Image>().sprite = references.Find("IconParrot").GetComponent<Image>().sprite;
-					name2.text = parrots[i].name.ToString();
+					name2.text = parrots[i].name;
 					VariablesManager.unlockedItemID2= i;
 					VariablesManager.categoryID2= "Parrot";
 
@@ -704,7 +704,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 						icon3.GetChild(0).GetComponent<Image>().enabled=true;
 					}
 					icon3.GetComponent<Image>().sprite = references.Find("IconParrot").GetComponent<Image>().sprite;
-					name3.text = parrots[i].name.ToString();
+					name3.text = parrots[i].name;
 					VariablesManager.unlockedItemID3= i;
 					VariablesManager.categoryID3= "Parrot";
 
@@ -737,7 +737,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 								icon1.GetChild(0).GetComponent<Image>().enabled=true;
 							}
 							icon1.GetComponent<Image>().sprite = references.Find(iconName).GetComponent<Image>().sprite;
-							name1.text = list[i].name.ToString();
+							name1.text = list[i].name;
 							VariablesManager.unlockedItemID1= i;
 
 							// When category is empty, the item's own category is used, so lists
@@ -745,7 +745,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 							// field.
 							if (category.Equals (""))
 								VariablesManager.categoryID1= list[i].category.ToString();
-							else VariablesManager.categoryID1= category.ToString();
+							else VariablesManager.categoryID1= category;
 
 							icon1.GetComponent<RectTransform>().anchoredPosition = new Vector2(-139.2f,3f);
 							icon1.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 50);
@@ -755,12 +755,12 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 								icon2.GetChild(0).GetComponent<Image>().enabled=true;
 							}
 							icon2.GetComponent<Image>().sprite = references.Find(iconName).GetComponent<Image>().sprite;
-							name2.text = list[i].name.ToString();
+							name2.text = list[i].name;
 							VariablesManager.unlockedItemID2= i;
 
 							if (category.Equals (""))
 								VariablesManager.categoryID2= list[i].category.ToString();
-							else VariablesManager.categoryID2= category.ToString();
+							else VariablesManager.categoryID2= category;
 
 							icon2.GetComponent<RectTransform>().anchoredPosition = new Vector2(-139.2f,3f);
 							icon2.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 50);
@@ -770,12 +770,12 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 								icon3.GetChild(0).GetComponent<Image>().enabled=true;
 							}
 							icon3.GetComponent<Image>().sprite = references.Find (iconName).GetComponent<Image>().sprite;
-							name3.text = list[i].name.ToString();
+							name3.text = list[i].name;
 							VariablesManager.unlockedItemID3= i;
 
 							if (category.Equals (""))
 								VariablesManager.categoryID3= list[i].category.ToString();
-							else VariablesManager.categoryID3= category.ToString();
+							else VariablesManager.categoryID3= category;
 
 							icon3.GetComponent<RectTransform>().anchoredPosition = new Vector2(-139.2f,3f);
 							icon3.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 50);

@@ -224,7 +224,7 @@ public partial class VariablesManager : MonoBehaviour
 	{
 		Gestures.Instance.ReturnFoodInstant ();
 		// The coin reward grows with the new level: level 3 pays 50 + 3*5 = 65.
-		int rewardAmount = 50 + ((level) * 5);
+		int rewardAmount = 50 + level * 5;
 		UpdateMoney (rewardAmount);
 		Transform holder = transform.Find ("NewLevelHolder");
 		holder.Find ("AnimationHolder/LevelNumber/LevelText").GetComponent<Text> ().text = level.ToString ();

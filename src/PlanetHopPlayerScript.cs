@@ -86,7 +86,8 @@ public class PlanetHopPlayerScript : MonoBehaviour {
 
             // Returning to the same planet within 0.5 s of launch is ignored; later returns end
             // the round.
-            if (gameScript.landingTime-gameScript.launchTime > 0.5f) {                MiniGameManager.Instance.doubleCoinsVideoCheck = 1;
+            if (gameScript.landingTime-gameScript.launchTime > 0.5f) {
+                MiniGameManager.Instance.doubleCoinsVideoCheck = 1;
                 ZenvirixCMS.Instance.IsVideoRewardAvailable(6);
 
                 gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
@@ -126,7 +127,7 @@ public class PlanetHopPlayerScript : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other) {
         if (other.name.Contains("Wall")) {
-    MiniGameManager.Instance.doubleCoinsVideoCheck = 1;
+            MiniGameManager.Instance.doubleCoinsVideoCheck = 1;
             ZenvirixCMS.Instance.IsVideoRewardAvailable(6);
             gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
 
